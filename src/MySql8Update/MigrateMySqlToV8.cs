@@ -139,6 +139,7 @@ namespace MySql8Update
 					});
 					return;
 				}
+				m_DbBackupPath = tb_BackUpPath.Text;
 				btn_StartMigration.Enabled = false;
 				// The work runs off the UI thread and every control update goes through
 				// InvokeIfRequired. Exceptions thrown inside surface at this await and reach the
@@ -217,6 +218,7 @@ namespace MySql8Update
 					{
 						ServiceInstaller.StartService("MYSQL_TORSALOR");
 					}
+					StartServices();
 					this.InvokeIfRequired(code =>
 					{
 						m_LogP.rtbAdd("UPDATE COMPLETE!", tsm.Success);
@@ -260,7 +262,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 				// The bar is resized to this schema's table count before each dump, and callbacks
 				// in OnDataReceived advance it.
 				m_LogP.ResetProgress(tblCount.Rows[0].ToInt("TOTALNUMBEROFTABLES").Value);
-				m_LogP.rtbAdd("Backing up " + tblCount.Rows.Count + " tables.  MAY TAKE SEVERAL MINUTES, BE PATIENT");
+				m_LogP.rtbAdd("Backing up " + tblCount.Rows[0].ToInt("TOTALNUMBEROFTABLES") + " tables.  MAY TAKE SEVERAL MINUTES, BE PATIENT");
 			});
 			BackUp backup = new BackUp(this, false);
 			if (!await backup.DumpDbCompressed(dbName, backupPath))

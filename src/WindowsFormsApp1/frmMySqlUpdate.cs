@@ -6,7 +6,7 @@ using BackUpMySqlDb;
 using Extensions;
 using LoggingAndProgress;
 using MySql.Conn;
-using TextStyleManager;
+using ManagerTextStyle;
 using xEngine.Framework;
 using xLab.Enums;
 
@@ -35,6 +35,10 @@ namespace WindowsFormsApp1
 
         private void btn_Upgrade_Click(object sender, EventArgs e)
         {
+            using (MySql8Update.MigrateMySqlToV8 migrate = new MySql8Update.MigrateMySqlToV8())
+            {
+                migrate.ShowDialog(this);
+            }
         }
     }
 }

@@ -1,0 +1,8 @@
+namespace BackUpMySqlDb
+{
+	public class DbBackupResp
+	{
+		public bool Success { get; set; }
+		public string Message { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace xLab.Enums
+{
+	public enum State
+	{
+		START_PROGRESS,
+		PROGRESS,
+		COMPLETE,
+		EXCEPTION
+	}
+}
