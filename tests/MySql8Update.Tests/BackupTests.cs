@@ -17,11 +17,12 @@ namespace MySql8Update.Tests
 	/// </summary>
 	public class BackupTests
 	{
-		const string Cn = "server={0};port=3306;uid=xLab;pwd=YOUR_PASSWORD";
+		// The connection string that Start Migration builds.
+		static readonly string Cn = "server=" + Environment.MachineName + ";port= 3306;" + "uid= xLab;" + "pwd=YOUR_PASSWORD";
 
 		static void Exec(string sql, params object[] values)
 		{
-			using (MySqlConnection cn = new MySqlConnection(string.Format(Cn, Environment.MachineName)))
+			using (MySqlConnection cn = new MySqlConnection(Cn))
 			using (MySqlCommand cmd = new MySqlCommand(sql, cn))
 			{
 				for (int i = 0; i < values.Length; i++)
@@ -35,9 +36,8 @@ namespace MySql8Update.Tests
 
 		static bool Backup(MigrateMySqlToV8 m, string dir)
 		{
-			string cn = "server=" + Environment.MachineName + ";port= 3306;" + "uid= xLab;" + "pwd=YOUR_PASSWORD";
-			m.GetType().GetField("m_DbRootCn", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, cn);
-			Task<DbBackupResp> task = (Task<DbBackupResp>)Call(m, "DbBackup", cn, dir);
+			m.GetType().GetField("m_DbRootCn", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, Cn);
+			Task<DbBackupResp> task = (Task<DbBackupResp>)Call(m, "DbBackup", Cn, dir);
 			Assert.True(task.Wait(120000));
 			return task.Result.Success;
 		}
