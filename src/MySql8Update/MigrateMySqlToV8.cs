@@ -184,7 +184,10 @@ namespace MySql8Update
 						return;
 					}
 					//Stop System Services
-					StopServices();
+					if (!StopServices())
+					{
+						return;
+					}
 					//First Unzip the 5.7.38
 					string zipPath = Path.Combine(m_MySqlZipPath, "mysql-5.7.38-winx64.zip");
 					this.InvokeIfRequired(code =>
@@ -202,7 +205,10 @@ namespace MySql8Update
 					{
 						ServiceInstaller.StartService("MYSQL_TORSALOR");
 					}
-					StopServices();
+					if (!StopServices())
+					{
+						return;
+					}
 					//Now upgrade to 8.0.29
 					zipPath = Path.Combine(m_MySqlZipPath, "mysql-8.0.29-winx64.zip");
 					this.InvokeIfRequired(code =>
@@ -231,7 +237,7 @@ namespace MySql8Update
 			{
 				this.InvokeIfRequired(code =>
 				{
-					m_LogP.rtbAdd("An exception occured: " + ex.StackTrace, false);
+					m_LogP.rtbAdd("An exception occured: " + ex.Message + "\r\n" + ex.StackTrace, true);
 				});
 			}
 		}
