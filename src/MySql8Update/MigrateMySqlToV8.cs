@@ -409,7 +409,6 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 					if (d.IsReady && d.Name == "C:\\")
 					{
 						freeOnC = d.AvailableFreeSpace;
-						_ = d.TotalSize;
 					}
 				}
 				// 1024 * 1000 * 1000 is 1,024,000,000 bytes of headroom. With 3 GB of data and 0.5
