@@ -351,16 +351,16 @@ FROM
 SELECT COUNT(*) AS TOTALNUMBEROFTABLES
     FROM INFORMATION_SCHEMA.TABLES
     WHERE TABLE_SCHEMA = '" + (dbName ?? string.Empty).Replace("\\", "\\\\").Replace("'", "''") + "';";
-					var tblCounta = MySqlCon.dtQuery(cn_, SQLcli);
+					var clientTblCount = MySqlCon.dtQuery(cn_, SQLcli);
 					// An empty count skips only this client, whereas for xLab and portal it fails
 					// the backup.
-					if (tblCounta.Rows.Count == 0)
+					if (clientTblCount.Rows.Count == 0)
 					{
 						continue;
 					}
 					this.InvokeIfRequired(code =>
 					{
-						m_LogP.ResetProgress(tblCounta.Rows[0].ToInt("TOTALNUMBEROFTABLES").Value);
+						m_LogP.ResetProgress(clientTblCount.Rows[0].ToInt("TOTALNUMBEROFTABLES").Value);
 					});
 					if (!await backup.DumpDbCompressed(dbName, backupPath))
 					{
@@ -388,8 +388,8 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 				//First Calculate the size of the MySql data and program files.
 
 				DirectoryInfo di = new DirectoryInfo(m_MySqlDataPath);
-				long muSqlDataBytes = DirSize(di);
-				long muSqlProgBytes = 0;
+				long mySqlDataBytes = DirSize(di);
+				long mySqlProgBytes = 0;
 				di = new DirectoryInfo(m_MySqlProgramPath);
 				foreach (DirectoryInfo info in di.GetDirectories())
 				{
@@ -399,7 +399,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 					{
 						continue;
 					}
-					muSqlProgBytes += DirSize(info);
+					mySqlProgBytes += DirSize(info);
 				}
 				//Now calculate the diskspace on Drive C: Needs to be about 1GB extra
 				DriveInfo[] allDrives = DriveInfo.GetDrives();
@@ -414,7 +414,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 				// 1024 * 1000 * 1000 is 1,024,000,000 bytes of headroom. With 3 GB of data and 0.5
 				// GB of program files, C: must have about 4.5 GB free. If C:\ is not ready or not
 				// found, freeOnC stays 0 and the check fails.
-				if ((muSqlDataBytes + muSqlProgBytes + 1024 * 1000 * 1000) > freeOnC)
+				if ((mySqlDataBytes + mySqlProgBytes + 1024 * 1000 * 1000) > freeOnC)
 				{
 					//not enough space
 					return false;
